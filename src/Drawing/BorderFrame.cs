@@ -1,0 +1,8 @@
+namespace DRAVEVIO.Robotics.Paint.Drawing
+{
+    public enum BorderFrame
+    {
+        None,
+        Raised
+    }
+}
