@@ -40,6 +40,10 @@ namespace DRAVEVIO.Robotics.Paint.TPU
             Controls.Add(_messageLine);
             Controls.Add(_shortcutBar);
             OpenScreen();
+            _shortcutBar.SetShortcuts(
+                new TpuShortcutBar.TpuShortcut("Advanced", _screen.GetString("Advanced")),
+                new TpuShortcutBar.TpuShortcut("ResetSC", _screen.GetString("ResetSC")),
+                new TpuShortcutBar.TpuShortcut("Restart", _screen.GetString("Restart")));
         }
 
         /// <summary>The connected robot controller.</summary>
@@ -54,10 +58,6 @@ namespace DRAVEVIO.Robotics.Paint.TPU
             _screen = new TpuWndResetController();
             Controls.Add(_screen);
             _shortcutBar.Screen = _screen;
-            _shortcutBar.SetShortcuts(
-                new TpuShortcutBar.TpuShortcut("Advanced", _screen.GetString("Advanced")),
-                new TpuShortcutBar.TpuShortcut("ResetSC", _screen.GetString("ResetSC")),
-                new TpuShortcutBar.TpuShortcut("Restart", _screen.GetString("Restart")));
             _screen.Open(this);
         }
 

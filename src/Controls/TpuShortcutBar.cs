@@ -12,7 +12,6 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Controls
 
         public void SetShortcuts(params TpuShortcut[] shortcuts)
         {
-            Controls.Clear();
             int width = Width / shortcuts.Length;
             for (int i = 0; i < shortcuts.Length; i++)
             {
