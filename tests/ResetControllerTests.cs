@@ -10,6 +10,8 @@ using DRAVEVIO.Robotics.Paint.TPU;
 using DRAVEVIO.Robotics.Paint.TPU.Controls;
 using DRAVEVIO.Robotics.Paint.TPU.Hardware;
 using Xunit;
+using ListedMode = DRAVEVIO.Robotics.Paint.TPU.Screens.RestartController.RestartMode;
+using TpuRestartMode = DRAVEVIO.Robotics.Paint.TPU.Screens.RestartController.TpuRestartMode;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -175,7 +177,7 @@ public class ResetControllerTests : IDisposable
     }
 
     [Fact]
-    public void UpAndDown_WrapSkipLockedModes_MessageFollows_NotWithShiftOrListHidden()
+    public void UpAndDown_WrapSkipLockedModes_MessageFollows_NotWithShiftOrListHidden_PagingPastLockedEnds()
     {
         _controller.UAS.Grants.Add("UAS_RESTORE");
         Open();
@@ -193,6 +195,18 @@ public class ResetControllerTests : IDisposable
         Assert.StartsWith(WarmStartText, Message);
         Key(enumKeys.Down);
         Assert.StartsWith("The controller restarts from the state it last saved automatically.", Message);
+
+        List<ListedMode> modes = new[] { RestartMode.WarmStart, RestartMode.IStart, RestartMode.SStart }
+            .Select(mode => new ListedMode(mode.ToString(), "", mode)).ToList();
+        TpuRestartMode list = new TpuRestartMode();
+        list.SetRestartModes(modes, "", false);
+        list.Navigate(NavigationDirection.Down);
+        Assert.Equal(RestartMode.WarmStart, list.Selected);
+        modes[1].SetGranted(true);
+        list.Navigate(NavigationDirection.PageDown);
+        Assert.Equal(RestartMode.IStart, list.Selected);
+        list.Navigate(NavigationDirection.PageUp);
+        Assert.Equal(RestartMode.IStart, list.Selected);
     }
 
     [Fact]
@@ -288,9 +302,15 @@ public class ResetControllerTests : IDisposable
         Assert.False(_controller.Configuration.IsMaster);
     }
 
-    [Fact]
-    public void ResetWithoutSafetyOption_FailsToFactoryReset()
+    [Theory]
+    [InlineData("", ControllerState.Motors_ON, false)]
+    [InlineData("SAFEMOVEPRO", ControllerState.Motors_OFF, true)]
+    [InlineData("SAFEMOVEPRO", ControllerState.Motors_ON, true)]
+    public void ResetWithoutSafetyOptionOrRefused_FailsToFactoryReset(string option, ControllerState state, bool configurationHeldByOther)
     {
+        _controller.Options.Add(option);
+        _controller.State = state;
+        _controller.Configuration.HeldByOther = configurationHeldByOther;
         Open();
         Press("ResetSC");
 

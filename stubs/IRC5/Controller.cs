@@ -30,6 +30,9 @@ namespace DRAVEVIO.Robotics.Paint.Controller.IRC5
         /// <summary>Status of a restart that the controller accepts.</summary>
         public const uint RestartAccepted = 294912;
 
+        /// <summary>Status of a refused safety controller reset: the high bit marks a failure.</summary>
+        public const uint ResetRefused = 0x80000001;
+
         public Controller()
         {
             Options = new List<string>();
@@ -149,10 +152,13 @@ namespace DRAVEVIO.Robotics.Paint.Controller.IRC5
             /// <summary>True once reset to factory default.</summary>
             public bool FactoryDefault { get; private set; }
 
+            /// <summary>Refused while another client holds the configuration mastership.</summary>
             public uint ResetSafetyControllerToFactoryDefault()
             {
                 if (!_controller.Options.Exists(option => Array.IndexOf(SafetyOptions, option) >= 0))
                     throw new InvalidOperationException("No safety controller is installed.");
+                if (_controller.Configuration.HeldByOther)
+                    return ResetRefused;
                 FactoryDefault = true;
                 Console.Error.WriteLine("IRC5 stand-in: safety controller reset to factory default");
                 return 0;

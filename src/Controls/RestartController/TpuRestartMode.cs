@@ -128,6 +128,9 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.RestartController
 
         public void Navigate(NavigationDirection direction)
         {
+            if (!_restartModes.Exists(mode => mode.Granted))
+                return;
+
             switch (direction)
             {
                 case NavigationDirection.Up:
@@ -160,7 +163,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.RestartController
 
             if (!_restartModes[_selectionIndex].Granted)
             {
-                Navigate(direction);
+                Navigate(direction == NavigationDirection.Up || direction == NavigationDirection.PageDown ? NavigationDirection.Up : NavigationDirection.Down);
                 return;
             }
 

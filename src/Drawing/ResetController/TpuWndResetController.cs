@@ -473,7 +473,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.RestartController
                         }
                         DRAVEVIO.Robotics.Paint.Logging.Log.Msg(Logging.Log.Severity.Verbose, "ResetSafetyControllerToFactoryDefault...");
                         resetStatus = Controller.Safety.ResetSafetyControllerToFactoryDefault();
-                        if (resetStatus < 0)
+                        if ((int)resetStatus < 0)
                         {
                             DRAVEVIO.Robotics.Paint.Logging.Log.Msg(Logging.Log.Severity.Error, "Failed to reset safety controller to factory default!");
                             TpuShowMessage(GetString("FailedToFactoryResetSc"), enumIndicatorType.Error);
@@ -488,7 +488,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.RestartController
                     else
                     {
                         resetStatus = Controller.Safety.ResetSafetyControllerToFactoryDefault();
-                        if (resetStatus < 0)
+                        if ((int)resetStatus < 0)
                         {
                             DRAVEVIO.Robotics.Paint.Logging.Log.Msg(Logging.Log.Severity.Error, "Failed to reset safety controller to factory default!");
                             TpuShowMessage(GetString("FailedToFactoryResetSc"), enumIndicatorType.Error);
