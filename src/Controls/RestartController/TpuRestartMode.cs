@@ -37,10 +37,9 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.RestartController
             _imageAttributes.SetColorKey(Color.Magenta, Color.Magenta);
             
             Font = new Font(Font.Name, Font.Size, FontStyle.Regular);
-            StringFormat stringFormat = new StringFormat();
-            stringFormat.Alignment = StringAlignment.Near;
-            stringFormat.LineAlignment = StringAlignment.Near;
-            _stringFormat = stringFormat;
+            _stringFormat = new StringFormat();
+            _stringFormat.Alignment = StringAlignment.Near;
+            _stringFormat.LineAlignment = StringAlignment.Near;
             Visible = false;
             _lastWidth = Width;
         }

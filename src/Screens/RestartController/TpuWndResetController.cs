@@ -259,7 +259,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.RestartController
                         }
                     }
 
-                    if (Controller.ResetController((DRAVEVIO.Robotics.Paint.Controller.IRC5.RestartMode)obj) != 294912)
+                    if (Controller.ResetController((DRAVEVIO.Robotics.Paint.Controller.IRC5.RestartMode)obj) != DRAVEVIO.Robotics.Paint.Controller.IRC5.Controller.RestartAccepted)
                     {
                         Log.Msg(Logging.Log.Severity.Normal, GetType().ToString() + "::ResetController::Controller.ResetController :  failed");
                         ReleaseMasterIfGranted(configPassiveMaster, rapidPassiveMaster);
@@ -269,7 +269,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.RestartController
                     else
                     {
                         // Master ship will automatically have end of service.
-                        ((Hardware.Hardware)m_iTpuApplication.Hardware).Reset();
+                        m_iTpuApplication.Hardware.Reset();
                         return;
                     }
 
@@ -419,8 +419,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.RestartController
 
                 if (message != null)
                 {
-                    Buttons reply = message.Result;
-                    if (reply == Buttons.Left)
+                    if (message.Result == Buttons.Left)
                         QueueJob(new TpuGuiBase.WorkHandler(ResetController), message.Tag);
 
                     return;
@@ -428,8 +427,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.RestartController
 
                 if (fs != null)
                 {
-                    Buttons reply = fs.Result;
-                    if (reply == Buttons.Left)
+                    if (fs.Result == Buttons.Left)
                         QueueJob(new TpuGuiBase.WorkHandler(ResetController), fs.Tag);
                 }                
 
