@@ -15,7 +15,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.RestartController
     {
         #region Constructor
 
-        private System.Collections.Generic.List<RestartMode> _restartModes;
+        private List<RestartMode> _restartModes;
         private System.ComponentModel.IContainer components;
         private TpuRestartMode restartMode;
         private TpuLabel lblDisplay;
@@ -50,7 +50,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.RestartController
                 if (_restartModes == null)
                 {
                     // Build list of restart modes
-                    _restartModes = new System.Collections.Generic.List<RestartMode>();
+                    _restartModes = new List<RestartMode>();
                     _restartModes.Add(new RestartMode(GetString("DRAVEVIO.Robotics.Paint.Controller.IRC5.RestartMode.WarmStart"), GetString("WarmStartDescription"), DRAVEVIO.Robotics.Paint.Controller.IRC5.RestartMode.WarmStart));
                     _restartModes.Add(new RestartMode(GetString("DRAVEVIO.Robotics.Paint.Controller.IRC5.RestartMode.IStart"), GetString("IStartDescription"), DRAVEVIO.Robotics.Paint.Controller.IRC5.RestartMode.IStart, "UAS_SYSTEM_ADMINISTRATION"));
                     _restartModes.Add(new RestartMode(GetString("DRAVEVIO.Robotics.Paint.Controller.IRC5.RestartMode.PStart"), GetString("PStartDescription"), DRAVEVIO.Robotics.Paint.Controller.IRC5.RestartMode.PStart, "UAS_SYSTEM_ADMINISTRATION"));
@@ -224,7 +224,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.RestartController
 
                 if (restartMode.FactoryReset)
                 {
-                    DRAVEVIO.Robotics.Paint.Logging.Log.Msg(Logging.Log.Severity.Verbose, "FactoryResetSC()...");
+                    Log.Msg(Log.Severity.Verbose, "FactoryResetSC()...");
                     if (FactoryResetSC() == false)
                         return;
                 }
@@ -261,7 +261,7 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.RestartController
 
                     if (Controller.ResetController((DRAVEVIO.Robotics.Paint.Controller.IRC5.RestartMode)obj) != DRAVEVIO.Robotics.Paint.Controller.IRC5.Controller.RestartAccepted)
                     {
-                        Log.Msg(Logging.Log.Severity.Normal, GetType().ToString() + "::ResetController::Controller.ResetController :  failed");
+                        Log.Msg(Log.Severity.Normal, GetType().ToString() + "::ResetController::Controller.ResetController :  failed");
                         ReleaseMasterIfGranted(configPassiveMaster, rapidPassiveMaster);
                         TpuShowMessage(GetString("RestartRequestFailed"), enumIndicatorType.Error);
                         return;
@@ -469,17 +469,17 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.RestartController
                             TpuShowMessage(GetString("FailedToRequestMaster"), enumIndicatorType.Error);
                             return false;
                         }
-                        DRAVEVIO.Robotics.Paint.Logging.Log.Msg(Logging.Log.Severity.Verbose, "ResetSafetyControllerToFactoryDefault...");
+                        Log.Msg(Log.Severity.Verbose, "ResetSafetyControllerToFactoryDefault...");
                         resetStatus = Controller.Safety.ResetSafetyControllerToFactoryDefault();
                         if ((int)resetStatus < 0)
                         {
-                            DRAVEVIO.Robotics.Paint.Logging.Log.Msg(Logging.Log.Severity.Error, "Failed to reset safety controller to factory default!");
+                            Log.Msg(Log.Severity.Error, "Failed to reset safety controller to factory default!");
                             TpuShowMessage(GetString("FailedToFactoryResetSc"), enumIndicatorType.Error);
                             success = false;
                         }
                         else
                         {
-                            DRAVEVIO.Robotics.Paint.Logging.Log.Msg(Logging.Log.Severity.Verbose, "Safety controller set to factory default.");
+                            Log.Msg(Log.Severity.Verbose, "Safety controller set to factory default.");
                             success = true;
                         }
                     }
@@ -488,13 +488,13 @@ namespace DRAVEVIO.Robotics.Paint.TPU.Screens.RestartController
                         resetStatus = Controller.Safety.ResetSafetyControllerToFactoryDefault();
                         if ((int)resetStatus < 0)
                         {
-                            DRAVEVIO.Robotics.Paint.Logging.Log.Msg(Logging.Log.Severity.Error, "Failed to reset safety controller to factory default!");
+                            Log.Msg(Log.Severity.Error, "Failed to reset safety controller to factory default!");
                             TpuShowMessage(GetString("FailedToFactoryResetSc"), enumIndicatorType.Error);
                             success = false;
                         }
                         else
                         {
-                            DRAVEVIO.Robotics.Paint.Logging.Log.Msg(Logging.Log.Severity.Verbose, "Safety controller set to factory default.");
+                            Log.Msg(Log.Severity.Verbose, "Safety controller set to factory default.");
                             success = true;
                         }
                     }
